@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class StickPerk : MonoBehaviour
+{
+	public LevelManagerController theLevelManager;
+	public PlayerController thePlayer;
+	public CameraController instancePoint;
+	public CameraController instancePointTop;
+	public CameraController instancePointBottom;
+	public CameraController mainCamera;
+	public GameObject[] MovingWall;
+	public CameraController unInstancePoint;
+
+	
+	void Start()
+	{
+		theLevelManager = FindObjectOfType<LevelManagerController>();
+		thePlayer = FindObjectOfType<PlayerController>();
+		MovingWall = theLevelManager.MovingWall;
+	}
+	void Update()
+	{
+
+	}
+
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		
+		if (collision.gameObject.tag == "Player")
+		{
+			thePlayer.stickPerk = true;
+			theLevelManager.stickCountdown = 9f;
+			
+			gameObject.SetActive(false);
+		}
+	}
+
+	public void Reset()
+	{
+		gameObject.SetActive(true);
+	}
+}
