@@ -1,0 +1,131 @@
+// Stand-in for the engine's 2D physics and visibility, kept plain: bodies fall and move by their
+// velocity, colliders are boxes centred on their objects, overlaps send the Enter/Exit messages,
+// and a sprite is visible while its position lies inside the main camera's view.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
+
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public float gravityScale = 1;
+		public RigidbodyConstraints2D constraints;
+		public PhysicsMaterial2D sharedMaterial;
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public Vector2 size = new Vector2(1, 1);
+		public bool isTrigger;
+	}
+
+	public class Collision2D
+	{
+		public Collider2D collider;
+		public GameObject gameObject => collider.gameObject;
+	}
+
+	public class PhysicsMaterial2D : Object
+	{
+		public PhysicsMaterial2D(string name) { this.name = name; }
+	}
+
+	public struct LayerMask
+	{
+		public int value;
+	}
+
+	public static class Physics2D
+	{
+		public static Vector2 gravity = new Vector2(0, -9.81f);
+	}
+
+	internal static class PhysicsWorld
+	{
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		static readonly Dictionary<SpriteRenderer, bool> seen = new Dictionary<SpriteRenderer, bool>();
+
+		internal static void Clear()
+		{
+			touching.Clear();
+			seen.Clear();
+		}
+
+		internal static void Step()
+		{
+			float dt = Time.deltaTime;
+			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>())
+			{
+				if ((body.constraints & RigidbodyConstraints2D.FreezePosition) == RigidbodyConstraints2D.FreezePosition) continue;
+				body.velocity += Physics2D.gravity * (body.gravityScale * dt);
+				body.transform.position += (Vector3)(body.velocity * dt);
+			}
+
+			List<Collider2D> boxes = Engine.Active<Collider2D>().Where(c => c.enabled).ToList();
+			var now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < boxes.Count; i++)
+			{
+				for (int j = i + 1; j < boxes.Count; j++)
+				{
+					Collider2D a = boxes[i], b = boxes[j];
+					if (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null) continue;
+					if (Overlap(a, b)) now.Add((a, b));
+				}
+			}
+			foreach ((Collider2D a, Collider2D b) in now.Where(pair => !touching.Contains(pair)).ToList())
+			{
+				if (a.isTrigger || b.isTrigger)
+				{
+					Engine.SendMessage(a.gameObject, "OnTriggerEnter2D", b);
+					Engine.SendMessage(b.gameObject, "OnTriggerEnter2D", a);
+					continue;
+				}
+				Stop(a);
+				Stop(b);
+				Engine.SendMessage(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
+				Engine.SendMessage(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
+			}
+			foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair)).ToList())
+			{
+				if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
+				string message = a.isTrigger || b.isTrigger ? "OnTriggerExit2D" : "OnCollisionExit2D";
+				Engine.SendMessage(a.gameObject, message, message == "OnTriggerExit2D" ? b : new Collision2D { collider = b });
+				Engine.SendMessage(b.gameObject, message, message == "OnTriggerExit2D" ? a : new Collision2D { collider = a });
+			}
+			touching = now;
+		}
+
+		static bool Overlap(Collider2D a, Collider2D b)
+		{
+			Vector3 pa = a.transform.position, pb = b.transform.position;
+			return Mathf.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2 && Mathf.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2;
+		}
+
+		/// <summary>A falling body that collides stops.</summary>
+		static void Stop(Collider2D collider)
+		{
+			Rigidbody2D body = collider.GetComponentInParent<Rigidbody2D>();
+			if (body != null && body.gravityScale > 0) body.velocity = Vector2.zero;
+		}
+
+		internal static void UpdateVisibility()
+		{
+			Camera camera = Camera.main;
+			if (camera == null) return;
+			foreach (SpriteRenderer sprite in Engine.Active<SpriteRenderer>())
+			{
+				bool visible = camera.Sees(sprite.transform.position);
+				if (seen.TryGetValue(sprite, out bool was) ? was == visible : !visible)
+				{
+					seen[sprite] = visible;
+					continue;
+				}
+				seen[sprite] = visible;
+				Engine.SendMessage(sprite.gameObject, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
+			}
+		}
+	}
+}
