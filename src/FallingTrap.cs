@@ -47,7 +47,7 @@ public class FallingTrap : MonoBehaviour {
 	{
 		if(collision.tag == "Player")
 		{
-			if(PlayerPrefs.GetInt("effects") == 1)
+			if(PlayerData.getEffects() == 1)
 			{
 				myAudioSource.PlayOneShot(deathSound);
 			}

@@ -28,7 +28,7 @@ public class MenuManager : MonoBehaviour
     }
     private void Update()
     {
-        if (PlayerPrefs.GetInt("sound") == 1)
+        if (PlayerData.getSound() == 1)
         {
             myAudioSource.enabled = true;
         }

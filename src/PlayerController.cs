@@ -159,7 +159,7 @@ public class PlayerController : MonoBehaviour
     {
         if (collision.gameObject.tag == "Wall")
         {
-            if (PlayerPrefs.GetInt("effects") == 1)
+            if (PlayerData.getEffects() == 1)
             {
                 myAudioSource.PlayOneShot(hitWallSound);
             }
@@ -299,7 +299,7 @@ public class PlayerController : MonoBehaviour
                     lp = touch.position;
                     if (Mathf.Abs(lp.x - fp.x) > dragDistance || Mathf.Abs(lp.y - fp.y) > dragDistance)
                     {
-                        if (PlayerPrefs.GetInt("effects") == 1)
+                        if (PlayerData.getEffects() == 1)
                         {
                             myAudioSource.PlayOneShot(jumpSound);
                         }

@@ -94,7 +94,7 @@ public class PlayerControllerTutorial : MonoBehaviour
     {
         if (collision.gameObject.tag == "Wall")
         {
-            if (PlayerPrefs.GetInt("effects") == 1)
+            if (PlayerData.getEffects() == 1)
             {
                 myAudioSource.PlayOneShot(hitWallSound);
             }
@@ -222,7 +222,7 @@ public class PlayerControllerTutorial : MonoBehaviour
                 }
                 else if (touch.phase == TouchPhase.Ended)
                 {
-                    if (PlayerPrefs.GetInt("effects") == 1)
+                    if (PlayerData.getEffects() == 1)
                     {
                         myAudioSource.PlayOneShot(jumpSound);
                     }

@@ -11,7 +11,7 @@ public class Singleton : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (PlayerPrefs.GetInt("sound") == 0)
+        if (PlayerData.getSound() == 0)
         {
             keep = false;
         }
