@@ -15,7 +15,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The game. The camera and the instance points move together; walls are 6 apart, their root at
-	/// heights -2 to -8 and their two halves from 2 to 8 above it, so each reaches into the view.
+	/// heights -2 to -8 and their two coloured sides from 2 to 8 above it, so each reaches into the view.
 	/// </summary>
 	static void Game()
 	{
@@ -82,19 +82,19 @@ public static partial class Scenes
 			GameObject root = Make(name, x, y, active: !pooled);
 			WallReset wall = root.AddComponent<WallReset>();
 			wall.normalSprite = normal;
-			WallColor Half(string half, float height)
+			WallColor Half(string half, float side)
 			{
-				GameObject part = Make(half, x, y + height, root, tag: "Wall");
+				GameObject part = Make(half, x + side, y + 5, root, tag: "Wall");
 				part.AddComponent<SpriteRenderer>().sprite = normal;
-				Box(part, 0.4f, 3);
+				Box(part, 0.2f, 6);
 				WallColor color = part.AddComponent<WallColor>();
 				color.grey = grey;
 				color.wallSprite = part;
 				Wire(color, wallSprites, touched);
 				return color;
 			}
-			wall.WallTop = Half("Top half", 6.5f);
-			wall.WallBottom = Half("Bottom half", 3.5f);
+			wall.WallTop = Half("Left side", -0.1f);
+			wall.WallBottom = Half("Right side", 0.1f);
 			(wall.topSprite, wall.bottomSprite) = (wall.WallTop.gameObject, wall.WallBottom.gameObject);
 			wall.top = Make("Top end", x, y + 8, root);
 			wall.bottom = Make("Bottom end", x, y + 2, root);

@@ -75,6 +75,13 @@ namespace UnityEngine
 					if (Overlap(a, b)) now.Add((a, b));
 				}
 			}
+			foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair)).ToList())
+			{
+				if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
+				string message = a.isTrigger || b.isTrigger ? "OnTriggerExit2D" : "OnCollisionExit2D";
+				Engine.SendMessage(a.gameObject, message, message == "OnTriggerExit2D" ? b : new Collision2D { collider = b });
+				Engine.SendMessage(b.gameObject, message, message == "OnTriggerExit2D" ? a : new Collision2D { collider = a });
+			}
 			foreach ((Collider2D a, Collider2D b) in now.Where(pair => !touching.Contains(pair)).ToList())
 			{
 				if (a.isTrigger || b.isTrigger)
@@ -87,13 +94,6 @@ namespace UnityEngine
 				Stop(b);
 				Engine.SendMessage(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
 				Engine.SendMessage(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
-			}
-			foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair)).ToList())
-			{
-				if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
-				string message = a.isTrigger || b.isTrigger ? "OnTriggerExit2D" : "OnCollisionExit2D";
-				Engine.SendMessage(a.gameObject, message, message == "OnTriggerExit2D" ? b : new Collision2D { collider = b });
-				Engine.SendMessage(b.gameObject, message, message == "OnTriggerExit2D" ? a : new Collision2D { collider = a });
 			}
 			touching = now;
 		}
