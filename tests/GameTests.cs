@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -171,5 +172,246 @@ public class GameTests : Play
 		Assert.Equal("", level.multiplicator.text);
 		Assert.False(level.scoreBonusMini.activeSelf);
 		Assert.Equal(1, level.bonusMultiplier);
+	}
+
+	[Fact]
+	public void ATouchedWallLetsItsTrapFallAndTheTrapEndsTheRun()
+	{
+		GameObject firstWall = GameObject.FindGameObjectWithTag("Wall").transform.parent.gameObject;
+		FallingTrap trap = builder.FallingTrap[0].GetComponent<FallingTrap>();
+		trap.Reset();
+		trap.wall = firstWall;
+		trap.transform.position = new Vector3(-1.5f, 4);
+		Run("frames 5");
+		Assert.Equal(4, trap.transform.position.y);
+
+		Run("frames 60");
+		Assert.True(firstWall.GetComponent<WallReset>().falling);
+		Assert.True(trap.transform.position.y < 3);
+		Assert.False(level.dead);
+
+		trap.transform.position = Blob;
+		Run("frames 1");
+		Assert.True(level.dead);
+		Assert.False(player.gameObject.activeSelf);
+		Assert.Contains(trap.deathSound, trap.myAudioSource.played);
+	}
+
+	[Fact]
+	public void ABlobOffScreenEndsTheRunWhenTheCountdownRunsOutAndTheRunIsSaved()
+	{
+		Wallet.UpdateWallet(7);
+		HighscoreManager.UpdateHighscore(new ScorePair(9));
+		level.score = 5;
+		level.wallet = 2;
+		for (int frame = 0; frame < 600 && !level.isInvisible; frame++) Run("frames 1");
+		Assert.True(level.slider.gameObject.activeSelf);
+		Assert.Contains("  Countdown: 3", Run("frames 1", "show"));
+
+		Run("frames 170");
+		Assert.False(level.dead);
+		Assert.InRange(level.slider.value, 0.01f, 0.1f);
+		string shown = Run("frames 10", "show");
+		Assert.True(level.dead);
+		Assert.Contains("End 0.00 0.00\n  Score: 5\n  Best: 9", shown.Replace("\r", ""));
+		Assert.DoesNotContain("In game", shown);
+		Assert.Equal(5, HighscoreManager.LoadHighscore().getRank(2).getScore());
+		Assert.Equal(2, Wallet.LoadWallet());
+	}
+
+	[Fact]
+	public void ABlobBackInViewStopsTheCountdown()
+	{
+		for (int frame = 0; frame < 600 && !level.isInvisible; frame++) Run("frames 1");
+		Run("frames 150");
+		player.transform.position = new Vector3(Camera.x, 0);
+		Run("frames 2");
+		Assert.False(level.isInvisible);
+		Assert.False(level.slider.gameObject.activeSelf);
+		Run("frames 60");
+		Assert.False(level.dead);
+	}
+
+	[Fact]
+	public void TheArrowFollowsTheBlobInsideTheScreenLimitsAndTheEdgeMarkerSitsAtTheTop()
+	{
+		Vector3 before = Blob;
+		Run("frames 1");
+		Assert.Equal(before, Find<ArrowController>().transform.position);
+		player.transform.position = new Vector3(20, -30);
+		Run("frames 1");
+		Assert.Equal(new Vector3(Camera.x + 8.4f, -4.5f), Find<ArrowController>().transform.position);
+		player.transform.position = new Vector3(-20, 30);
+		Run("frames 1");
+		Assert.Equal(new Vector3(Camera.x - 8.4f, 4.5f), Find<ArrowController>().transform.position);
+		Assert.Equal(new Vector3(0, Screen.height / 2), Find<ScreenLimitation>().transform.position);
+	}
+
+	[Fact]
+	public void TheAimArcRunsFromTheBlobTowardThePointer()
+	{
+		TrajectoryPrediction aim = Find<TrajectoryPrediction>();
+		foreach (float x in new[] { 1800f, 100f })
+		{
+			Run(FormattableString.Invariant($"swipe {x} 900 {x} 900"));
+			Vector3[] dots = aim.arcArray.Select(d => d.transform.position).ToArray();
+			Assert.Equal(Blob.x, dots[0].x, 3);
+			for (int i = 1; i < dots.Length; i++)
+			{
+				Assert.True(x > 960 ? dots[i].x > dots[i - 1].x : dots[i].x < dots[i - 1].x);
+				Assert.True(dots[i].y > dots[i - 1].y);
+			}
+		}
+	}
+
+	[Fact]
+	public void PauseStopsTheGameAndResumeGoesOn()
+	{
+		Run("frames 5");
+		string shown = Run("click LevelManagerController PauseLevel", "frames 30", "show");
+		Vector3 paused = Blob;
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("Pause menu", shown);
+		Assert.DoesNotContain("In game", shown);
+		Run("frames 30");
+		Assert.Equal(paused, Blob);
+
+		shown = Run("click LevelManagerController PauseLevel", "frames 5", "show");
+		Assert.Equal(1, Time.timeScale);
+		Assert.DoesNotContain("Pause menu", shown);
+		Assert.NotEqual(paused, Blob);
+	}
+
+	[Fact]
+	public void PauseSettingsToggleMusicAndSoundAndGoBack()
+	{
+		string shown = Run("click LevelManagerController PauseLevel", "click LevelManagerController PauseToSettings", "frames 1", "show");
+		Assert.Contains("Settings 0.00 0.00\n  Music: on\n  Sound: on", shown.Replace("\r", ""));
+		shown = Run("click LevelManagerController Sound", "frames 1", "show");
+		Assert.Contains("  Sound: off", shown);
+		Assert.Equal(0, PlayerData.getEffects());
+
+		shown = Run("click LevelManagerController SettingToPause", "frames 1", "show");
+		Assert.Contains("Pause menu", shown);
+		Assert.DoesNotContain("Settings", shown);
+	}
+
+	/// <summary>Seeds the engine's random numbers so that the next Random.value falls as asked.</summary>
+	static void NextRandom(Func<float, bool> wanted)
+	{
+		int seed = 0;
+		do UnityEngine.Random.InitState(++seed); while (!wanted(UnityEngine.Random.value));
+		UnityEngine.Random.InitState(seed);
+	}
+
+	[Fact]
+	public void RestartPlaysAgainOrGoesToTheMenuWithAnAdEveryFewGames()
+	{
+		Run("click LevelManagerController Restart test", "frames 2");
+		Assert.Equal("test", Scene);
+		Assert.Equal(2, GameCounter.instance.gamePlayed);
+		Assert.NotNull(Root("Music"));
+
+		GameCounter.instance.gamePlayed = 3;
+		GameCounter.instance.score = 10;
+		NextRandom(v => v > 0.2f);
+		Assert.Contains("Ad shown: video", Run("click LevelManagerController Restart Menu", "frames 1"));
+		Assert.Equal("Menu", Scene);
+		Assert.Equal(0, GameCounter.instance.gamePlayed);
+
+		Run("click MenuManager LoadScene test", "frames 2");
+		(GameCounter.instance.gamePlayed, GameCounter.instance.score) = (3, 10);
+		NextRandom(v => v <= 0.2f);
+		string shown = Run("click LevelManagerController Restart Menu", "frames 1", "show");
+		Assert.Equal("test", Scene);
+		Assert.Contains("Ads screen", shown);
+		Run("click LevelManagerController disableAds", "frames 1");
+		Assert.Equal("Menu", Scene);
+	}
+
+	[Fact]
+	public void AGameStartedAfterEnoughGamesOpensWithAnAdOrTheAdsScreen()
+	{
+		(GameCounter.instance.gamePlayed, GameCounter.instance.score) = (4, 10);
+		NextRandom(v => v > 0.2f);
+		Assert.Contains("Ad shown: video", Run("click LevelManagerController Restart test", "frames 2"));
+
+		(GameCounter.instance.gamePlayed, GameCounter.instance.score) = (4, 10);
+		NextRandom(v => v <= 0.2f);
+		string shown = Run("click LevelManagerController Restart test", "frames 2", "show");
+		Assert.Contains("Ads screen", shown);
+		Assert.Equal(0, Time.timeScale);
+		shown = Run("click LevelManagerController disableAds", "frames 1", "show");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("In game", shown);
+		Assert.Equal("test", Scene);
+
+		PlayerData.changeToNoAds();
+		(GameCounter.instance.gamePlayed, GameCounter.instance.score) = (4, 10);
+		NextRandom(v => v > 0.2f);
+		Assert.DoesNotContain("Ad shown", Run("click LevelManagerController Restart test", "frames 2"));
+	}
+
+	[Fact]
+	public void AnAdGivesOneExtraLifeBackOnTheNearestWall()
+	{
+		level.score = 1;
+		level.killPlayer();
+		Run("frames 1");
+		Assert.Contains("Ad shown: rewardedVideo", Run("click AdsManager displayAdsExtraLife", "frames 1"));
+		Assert.True(player.gameObject.activeSelf);
+		Assert.False(level.dead || level.restartAd);
+		GameObject nearest = level.Wall.Concat(level.MovingWall).OrderBy(w => Mathf.Abs(w.transform.position.x - Camera.x)).First();
+		WallReset wall = nearest.GetComponent<WallReset>();
+		GameObject respawn = wall.topRespawn.transform.position.y < 3 ? wall.topRespawn : wall.bottomRespawn;
+		Assert.Equal(respawn.transform.position.x, Blob.x, 0);
+		Assert.Equal(Scenes.grey, level.freeLife.colors.normalColor);
+		Assert.DoesNotContain("In game", "");
+
+		level.killPlayer();
+		Assert.DoesNotContain("Ad shown", Run("click AdsManager displayAdsExtraLife", "frames 1"));
+		Assert.False(player.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void WithNoAdsBoughtTheExtraLifeIsFreeAndBeforeAnyScoreItIsOnTheFirstWall()
+	{
+		PlayerData.changeToNoAds();
+		level.killPlayer();
+		Assert.DoesNotContain("Ad shown", Run("click AdsManager displayAdsExtraLife", "frames 1"));
+		Assert.True(player.gameObject.activeSelf);
+		Assert.Equal(level.firstWallRespawn.transform.position.x - 5f / 60, Blob.x, 3);
+	}
+
+	[Fact]
+	public void TheSelectedSkinDressesTheBlobTheCoinsAndTheWalls()
+	{
+		SkinList skins = PlayerSkinManager.LoadSkins();
+		skins.wardrobe[2].unlock();
+		PlayerSkinManager.UpdateSkins(skins.wardrobe[2], 2);
+		skins.wardrobe[2].select();
+		PlayerSkinManager.UpdateSkins(skins.wardrobe[2], 2);
+		Run("click LevelManagerController Restart test", "frames 2");
+
+		Assert.Equal("Orange blob", Find<PlayerController>().myAnimator.runtimeAnimatorController.name);
+		InstantiationController levelBuilder = Find<InstantiationController>();
+		levelBuilder.PoolingCollectible();
+		Assert.Equal("Orange coin", levelBuilder.Collectible[0].GetComponent<Animator>().runtimeAnimatorController.name);
+		Assert.Equal("Orange wall", Find<LevelManagerController>().Wall[0].GetComponent<WallReset>().WallTop.touchWallSprite.name);
+	}
+
+	[Fact]
+	public void PurchasesFromTheAdsScreenAnswerUnpaidAndOwnedOnesAreGreyed()
+	{
+		level.canvasAds.gameObject.SetActive(true);
+		string printed = Run("click IAPModal No_ads", "click IAPModal Prenium_game", "frames 1");
+		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'disable_ads'", printed);
+		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'unlock_all'", printed);
+		Assert.NotEqual(Scenes.grey, level.noAds.colors.normalColor);
+
+		Find<IAPManager>().ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(IAPManager.no_ads, ProductType.NonConsumable))));
+		Run("frames 1");
+		Assert.Equal(Scenes.grey, level.noAds.colors.normalColor);
+		Assert.NotEqual(Scenes.grey, level.unlockAll.colors.normalColor);
 	}
 }
