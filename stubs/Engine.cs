@@ -184,7 +184,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{

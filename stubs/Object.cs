@@ -41,8 +41,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object

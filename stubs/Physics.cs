@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
+	public enum RigidbodyConstraints2D { None = 0, FreezePosition = 3 }
 
 	public class Rigidbody2D : Component
 	{
@@ -35,7 +35,6 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
 	}
 
 	public static class Physics2D

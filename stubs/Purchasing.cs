@@ -7,21 +7,19 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { PurchasingUnavailable }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public class ProductDefinition
 	{
 		public string id { get; }
 		public string storeSpecificId => id;
-		public ProductType type { get; }
 
 		public ProductDefinition(string id, ProductType type)
 		{
 			this.id = id;
-			this.type = type;
 		}
 	}
 

@@ -64,8 +64,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
 	public static class Mathf
@@ -124,7 +122,7 @@ namespace UnityEngine
 			File.WriteAllLines(Application.persistentDataPath + FileName, Values().Select(p => p.Key + "=" + p.Value.ToString(CultureInfo.InvariantCulture)));
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 
 	public static class Application
 	{

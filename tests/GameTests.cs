@@ -21,14 +21,13 @@ public class GameTests : Play
 	Vector3 Blob => player.transform.position;
 	Vector3 Camera => level.mainCamera.transform.position;
 
-	/// <summary>Jumps from where the blob clings to the middle of the pool's wall i.</summary>
-	void JumpTo(int i)
+	/// <summary>Swipes from the first wall, where the blob clings, toward the middle of the next wall.</summary>
+	void SwipeToNextWall()
 	{
 		Run("frames 20");
 		Assert.True(player.onWall);
-		Vector3 wall = level.Wall[i].transform.position;
+		Vector3 wall = level.Wall[0].transform.position;
 		SwipeTo(new Vector3(wall.x - 0.45f, wall.y + 5));
-		Run("frames 36");
 	}
 
 	/// <summary>Moves a pickup that the level builder just placed onto the blob.</summary>
@@ -75,9 +74,7 @@ public class GameTests : Play
 	public void ASwipeFromAWallReachesTheNextWhichShakesTheCameraTakesTheSkinAndLetsTheBlobSlideOff()
 	{
 		ScreenShake shake = level.mainCamera.GetComponent<ScreenShake>();
-		Run("frames 20");
-		Vector3 target = level.Wall[0].transform.position;
-		SwipeTo(new Vector3(target.x - 0.45f, target.y + 5));
+		SwipeToNextWall();
 		Assert.False(player.onWall);
 		for (int frame = 0; frame < 60 && !player.onWall; frame++) Run("frames 1");
 		Assert.True(shake.right);
@@ -101,7 +98,8 @@ public class GameTests : Play
 	{
 		Assert.Contains("  Score: Score : 0", Run("frames 10", "show"));
 		Assert.Equal(0, level.mainCamera.GetComponent<Rigidbody2D>().velocity.x);
-		JumpTo(0);
+		SwipeToNextWall();
+		Run("frames 36");
 		Assert.Equal(1, level.score);
 		Assert.Equal(1, GameCounter.instance.score);
 		Assert.False(level.Wall[0].GetComponent<WallReset>().point.gameObject.activeSelf);
@@ -366,7 +364,6 @@ public class GameTests : Play
 		GameObject respawn = wall.topRespawn.transform.position.y < 3 ? wall.topRespawn : wall.bottomRespawn;
 		Assert.Equal(respawn.transform.position.x, Blob.x, 0);
 		Assert.Equal(Scenes.grey, level.freeLife.colors.normalColor);
-		Assert.DoesNotContain("In game", "");
 
 		level.killPlayer();
 		Assert.DoesNotContain("Ad shown", Run("click AdsManager displayAdsExtraLife", "frames 1"));
