@@ -73,9 +73,7 @@ namespace UnityEngine
 			Input.touch = null;
 		}
 
-		static List<MonoBehaviour> Running() =>
-			objects.Where(go => !go.destroyed && go.activeInHierarchy)
-				.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+		static List<MonoBehaviour> Running() => Active<MonoBehaviour>().Where(s => s.enabled).ToList();
 
 		static bool IsRunning(MonoBehaviour script) => !script.destroyed && script.enabled && script.gameObject.activeInHierarchy;
 
@@ -92,7 +90,7 @@ namespace UnityEngine
 			building = true;
 			try { builder(); }
 			finally { building = false; }
-			Wake(objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList(), false);
+			Wake(Active<MonoBehaviour>().ToList(), false);
 		}
 
 		/// <summary>An object switched on: Awake and OnEnable for its scripts and those below it, then Start.</summary>

@@ -29,18 +29,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The first component of type T on an active object, in creation order.</summary>
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Engine.objects)
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components)
-				{
-					if (c is T found) return found;
-				}
-			}
-			return null;
-		}
+		public static T FindObjectOfType<T>() where T : Object => Engine.Active<T>().FirstOrDefault();
 	}
 
 	public class GameObject : Object

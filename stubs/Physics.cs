@@ -77,24 +77,27 @@ namespace UnityEngine
 			foreach ((Collider2D a, Collider2D b) in touching.Where(pair => !now.Contains(pair)).ToList())
 			{
 				if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
-				string message = a.isTrigger || b.isTrigger ? "OnTriggerExit2D" : "OnCollisionExit2D";
-				Engine.SendMessage(a.gameObject, message, message == "OnTriggerExit2D" ? b : new Collision2D { collider = b });
-				Engine.SendMessage(b.gameObject, message, message == "OnTriggerExit2D" ? a : new Collision2D { collider = a });
+				Notify(a, b, "Exit");
 			}
 			foreach ((Collider2D a, Collider2D b) in now.Where(pair => !touching.Contains(pair)).ToList())
 			{
-				if (a.isTrigger || b.isTrigger)
+				if (!a.isTrigger && !b.isTrigger)
 				{
-					Engine.SendMessage(a.gameObject, "OnTriggerEnter2D", b);
-					Engine.SendMessage(b.gameObject, "OnTriggerEnter2D", a);
-					continue;
+					Stop(a);
+					Stop(b);
 				}
-				Stop(a);
-				Stop(b);
-				Engine.SendMessage(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
-				Engine.SendMessage(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
+				Notify(a, b, "Enter");
 			}
 			touching = now;
+		}
+
+		/// <summary>OnTrigger…2D with the other collider if either is a trigger, else OnCollision…2D, to each side.</summary>
+		static void Notify(Collider2D a, Collider2D b, string when)
+		{
+			bool trigger = a.isTrigger || b.isTrigger;
+			string message = (trigger ? "OnTrigger" : "OnCollision") + when + "2D";
+			Engine.SendMessage(a.gameObject, message, trigger ? b : new Collision2D { collider = b });
+			Engine.SendMessage(b.gameObject, message, trigger ? a : new Collision2D { collider = a });
 		}
 
 		static bool Overlap(Collider2D a, Collider2D b)
