@@ -13,9 +13,13 @@ public static partial class Scenes
 	/// <summary>Where pooled objects wait, switched off, until the level places them.</summary>
 	const float Away = -100;
 
+	/// <summary>A wall's top and bottom ends, above and below its root.</summary>
+	const float Top = 6, Bottom = -9;
+
 	/// <summary>
 	/// The game. The camera and the instance points move together; walls are 6 apart, their root at
-	/// heights -2 to -8 and their two coloured sides from 2 to 8 above it, so each reaches into the view.
+	/// heights -2 to -8, their top 6 above it and inside the view, and they reach far below the view,
+	/// so that a blob carried over one wall's top comes down on the next wall's left face.
 	/// </summary>
 	static void Game()
 	{
@@ -84,9 +88,9 @@ public static partial class Scenes
 			wall.normalSprite = normal;
 			WallColor Half(string half, float side)
 			{
-				GameObject part = Make(half, x + side, y + 5, root, tag: "Wall");
+				GameObject part = Make(half, x + side, y + (Top + Bottom) / 2, root, tag: "Wall");
 				part.AddComponent<SpriteRenderer>().sprite = normal;
-				Box(part, 0.2f, 6);
+				Box(part, 0.2f, Top - Bottom);
 				WallColor color = part.AddComponent<WallColor>();
 				color.grey = grey;
 				color.wallSprite = part;
@@ -96,14 +100,14 @@ public static partial class Scenes
 			wall.WallTop = Half("Left side", -0.1f);
 			wall.WallBottom = Half("Right side", 0.1f);
 			(wall.topSprite, wall.bottomSprite) = (wall.WallTop.gameObject, wall.WallBottom.gameObject);
-			wall.top = Make("Top end", x, y + 8, root);
-			wall.bottom = Make("Bottom end", x, y + 2, root);
-			wall.topRespawn = Make("Top respawn", x + 0.6f, y + 6.5f, root);
-			wall.bottomRespawn = Make("Bottom respawn", x + 0.6f, y + 3.5f, root);
+			wall.top = Make("Top end", x, y + Top, root);
+			wall.bottom = Make("Bottom end", x, y + Bottom, root);
+			wall.topRespawn = Make("Top respawn", x + 0.6f, y + Top - 1.5f, root);
+			wall.bottomRespawn = Make("Bottom respawn", x + 0.6f, y + Top - 4.5f, root);
 			if (pooled)
 			{
-				GameObject point = Make("Point", x, y + 5, root);
-				Box(point, 1.2f, 6, true);
+				GameObject point = Make("Point", x, y + (Top + Bottom) / 2, root);
+				Box(point, 1.2f, Top - Bottom, true);
 				wall.point = point.AddComponent<PointController>();
 			}
 			if (moving)
@@ -165,11 +169,13 @@ public static partial class Scenes
 
 		GameObject blob = Make("Blob", 0, 1, tag: "Player");
 		PlayerController player = blob.AddComponent<PlayerController>();
-		Blob(blob, player);
+		// Falling a little faster than the tutorial's blob, a blob carried over a wall's top at 5 units a
+		// second comes down below the next wall's top, even when that wall stands 6 lower.
+		Blob(blob, player, 1.5f);
 		Box(Make("Player collider", 0, 1, blob, tag: "PlayerCollider"), 0.6f, 0.6f, true);
 		TrajectoryPrediction aim = blob.AddComponent<TrajectoryPrediction>();
 		aim.mainCamera = camera;
-		aim.arcArray = Enumerable.Range(0, 5).Select(i => Make("Arc dot " + i, parent: blob)).ToArray();
+		aim.arcArray = Enumerable.Range(0, 5).Select(i => Make("Arc dot " + i)).ToArray();
 
 		GameObject arrow = Make("Arrow");
 		ArrowController arrowController = arrow.AddComponent<ArrowController>();

@@ -163,9 +163,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>The blob's body, box, animator, sprite, sounds and skins, for either of its two scripts.</summary>
-	static void Blob(GameObject blob, MonoBehaviour player)
+	static void Blob(GameObject blob, MonoBehaviour player, float gravityScale = 1)
 	{
-		Body(blob, 1);
+		Body(blob, gravityScale);
 		Box(blob, 0.6f, 0.6f);
 		blob.AddComponent<Animator>();
 		blob.AddComponent<SpriteRenderer>();

@@ -1,6 +1,8 @@
 // Stand-in for the engine's 2D physics and visibility, kept plain: bodies fall and move by their
-// velocity, colliders are boxes centred on their objects, overlaps send the Enter/Exit messages,
-// and a sprite is visible while its position lies inside the main camera's view.
+// velocity, colliders are boxes centred on their objects, a falling body slides along the solid
+// boxes it touches, overlaps send the Enter/Exit messages, and a sprite is visible while its
+// position lies inside the main camera's view.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -56,14 +58,24 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
+			List<Collider2D> boxes = Engine.Active<Collider2D>().Where(c => c.enabled).ToList();
 			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>())
 			{
 				if ((body.constraints & RigidbodyConstraints2D.FreezePosition) == RigidbodyConstraints2D.FreezePosition) continue;
 				body.velocity += Physics2D.gravity * (body.gravityScale * dt);
+				if (body.gravityScale > 0)
+				{
+					foreach (Collider2D own in boxes.Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() == body))
+					{
+						foreach (Collider2D solid in boxes.Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() != body && Overlap(own, c)))
+						{
+							Hold(body, own.transform.position, solid);
+						}
+					}
+				}
 				body.transform.position += (Vector3)(body.velocity * dt);
 			}
 
-			List<Collider2D> boxes = Engine.Active<Collider2D>().Where(c => c.enabled).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Count; i++)
 			{
@@ -81,11 +93,6 @@ namespace UnityEngine
 			}
 			foreach ((Collider2D a, Collider2D b) in now.Where(pair => !touching.Contains(pair)).ToList())
 			{
-				if (!a.isTrigger && !b.isTrigger)
-				{
-					Stop(a);
-					Stop(b);
-				}
 				Notify(a, b, "Enter");
 			}
 			touching = now;
@@ -106,11 +113,19 @@ namespace UnityEngine
 			return Mathf.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2 && Mathf.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2;
 		}
 
-		/// <summary>A falling body that collides stops.</summary>
-		static void Stop(Collider2D collider)
+		/// <summary>
+		/// Takes away the part of the body's velocity that goes into a solid box it touches: across a side
+		/// face while the body's centre lies within the box's height, else across the top or bottom face.
+		/// </summary>
+		static void Hold(Rigidbody2D body, Vector3 centre, Collider2D solid)
 		{
-			Rigidbody2D body = collider.GetComponentInParent<Rigidbody2D>();
-			if (body != null && body.gravityScale > 0) body.velocity = Vector2.zero;
+			Vector3 box = solid.transform.position;
+			Vector2 v = body.velocity;
+			if (centre.y > box.y + solid.size.y / 2) v.y = MathF.Max(v.y, 0);
+			else if (centre.y < box.y - solid.size.y / 2) v.y = MathF.Min(v.y, 0);
+			else if (centre.x < box.x) v.x = MathF.Min(v.x, 0);
+			else v.x = MathF.Max(v.x, 0);
+			body.velocity = v;
 		}
 
 		internal static void UpdateVisibility()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -21,13 +22,12 @@ public class GameTests : Play
 	Vector3 Blob => player.transform.position;
 	Vector3 Camera => level.mainCamera.transform.position;
 
-	/// <summary>Swipes from the first wall, where the blob clings, toward the middle of the next wall.</summary>
+	/// <summary>The README's first swipe, from the first wall, where the blob clings, to the next wall.</summary>
 	void SwipeToNextWall()
 	{
 		Run("frames 20");
 		Assert.True(player.onWall);
-		Vector3 wall = level.Wall[0].transform.position;
-		SwipeTo(new Vector3(wall.x - 0.45f, wall.y + 5));
+		Run("swipe 800 400 1340 780");
 	}
 
 	/// <summary>Moves a pickup that the level builder just placed onto the blob.</summary>
@@ -90,7 +90,25 @@ public class GameTests : Play
 		Run("frames 1");
 		// Set by the slide-off in Update, then one frame of gravity.
 		Assert.Equal(5, player.myRigidbody.velocity.x);
-		Assert.Equal(-2.5f - 9.81f / 60, player.myRigidbody.velocity.y, 3);
+		Assert.Equal(-2.5f - 1.5f * 9.81f / 60, player.myRigidbody.velocity.y, 3);
+	}
+
+	[Fact]
+	public void SwipesAloneClimbEachWallAndCarryTheBlobOverItsTopOntoTheNextWall()
+	{
+		Run("frames 30", "swipe 800 400 1340 780", "frames 45");
+		Assert.Equal(1, level.score);
+		Vector3 before = Blob;
+		Run("swipe 800 200 1031 817");
+		// A swipe the same way keeps the blob on its wall: it keeps only the part along the wall.
+		Assert.True(player.onWall);
+		Assert.Equal(before.x, Blob.x);
+		Assert.True(player.myRigidbody.velocity.y > 7 && player.myRigidbody.velocity.x == 0);
+
+		for (int swipe = 0; swipe < 15; swipe++) Run("swipe 800 200 1031 817", "frames 17");
+		Assert.Contains("  Score: Score : 3", Run("show"));
+		Assert.InRange(level.Wall[2].transform.position.x - Blob.x, 0.4f, 0.5f);
+		Assert.True(player.onWall);
 	}
 
 	[Fact]
@@ -99,7 +117,7 @@ public class GameTests : Play
 		Assert.Contains("  Score: Score : 0", Run("frames 10", "show"));
 		Assert.Equal(0, level.mainCamera.GetComponent<Rigidbody2D>().velocity.x);
 		SwipeToNextWall();
-		Run("frames 36");
+		Run("frames 40");
 		Assert.Equal(1, level.score);
 		Assert.Equal(1, GameCounter.instance.score);
 		Assert.False(level.Wall[0].GetComponent<WallReset>().point.gameObject.activeSelf);
@@ -248,12 +266,14 @@ public class GameTests : Play
 	[Fact]
 	public void TheAimArcRunsFromTheBlobTowardThePointer()
 	{
-		TrajectoryPrediction aim = Find<TrajectoryPrediction>();
+		Run("frames 30");
 		foreach (float x in new[] { 1800f, 100f })
 		{
-			Run(FormattableString.Invariant($"swipe {x} 900 {x} 900"));
-			Vector3[] dots = aim.arcArray.Select(d => d.transform.position).ToArray();
-			Assert.Equal(Blob.x, dots[0].x, 3);
+			string[] shown = Run(FormattableString.Invariant($"swipe {x} 900 {x} 900"), "show").Split('\n');
+			// Where show printed each dot: its last two words.
+			Vector2[] dots = Enumerable.Range(0, 5).Select(i => shown.First(line => line.StartsWith("Arc dot " + i + " ")).Trim().Split(' ')[^2..])
+				.Select(xy => new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture))).ToArray();
+			Assert.Equal(Blob.x, dots[0].x, 1);
 			for (int i = 1; i < dots.Length; i++)
 			{
 				Assert.True(x > 960 ? dots[i].x > dots[i - 1].x : dots[i].x < dots[i - 1].x);

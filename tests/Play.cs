@@ -44,14 +44,4 @@ public abstract class Play : World
 		Run("click MenuManager LoadScene test", "frames 2");
 		return Find<LevelManagerController>();
 	}
-
-	/// <summary>A swipe whose launch carries the blob to the point, arriving after the given time.</summary>
-	protected static string SwipeTo(Vector3 target, float seconds = 0.6f)
-	{
-		Vector3 from = Find<PlayerController>().transform.position;
-		float vx = (target.x - from.x) / seconds;
-		float vy = (target.y - from.y) / seconds + 0.5f * 9.81f * seconds;
-		float pixels = Screen.height / 10f / 1.4f;
-		return Run(FormattableString.Invariant($"swipe 800 300 {800 + vx * pixels} {300 + vy * pixels}"));
-	}
 }
