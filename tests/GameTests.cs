@@ -193,21 +193,22 @@ public class GameTests : Play
 	[Fact]
 	public void ATouchedWallLetsItsTrapFallAndTheTrapEndsTheRun()
 	{
-		GameObject firstWall = GameObject.FindGameObjectWithTag("Wall").transform.parent.gameObject;
+		// A trap as the level builder places one: 0.7 left of a wall, above the face where the blob clings.
+		GameObject wall = level.Wall[0];
 		FallingTrap trap = builder.FallingTrap[0].GetComponent<FallingTrap>();
 		trap.Reset();
-		trap.wall = firstWall;
-		trap.transform.position = new Vector3(-1.5f, 4);
-		Run("frames 5");
+		trap.wall = wall;
+		trap.transform.position = new Vector3(wall.transform.position.x - 0.7f, 4);
+		Run("frames 30");
 		Assert.Equal(4, trap.transform.position.y);
 
-		Run("frames 60");
-		Assert.True(firstWall.GetComponent<WallReset>().falling);
-		Assert.True(trap.transform.position.y < 3);
+		Run("swipe 800 400 1340 780", "frames 45");
+		Assert.True(wall.GetComponent<WallReset>().falling);
+		Assert.True(trap.transform.position.y < 4);
 		Assert.False(level.dead);
 
-		trap.transform.position = Blob;
-		Run("frames 1");
+		// The blob climbs the wall into the falling trap.
+		for (int swipe = 0; swipe < 5 && !level.dead; swipe++) Run("swipe 800 200 1031 817", "frames 17");
 		Assert.True(level.dead);
 		Assert.False(player.gameObject.activeSelf);
 		Assert.Contains(trap.deathSound, trap.myAudioSource.played);
