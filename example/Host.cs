@@ -9,6 +9,8 @@ using UnityEngine.UI;
 /// <summary>The example host: loads Splash, then reads frames, swipe, click and show from standard input.</summary>
 public static class Host
 {
+	const string Usage = "commands: frames N | swipe X1 Y1 X2 Y2 | click TYPE METHOD [ARG] | show";
+
 	public static void Main()
 	{
 		Start();
@@ -50,13 +52,13 @@ public static class Host
 					Show();
 					break;
 				default:
-					Console.WriteLine("commands: frames N | swipe X1 Y1 X2 Y2 | click TYPE METHOD [ARG] | show");
+					Console.WriteLine(Usage);
 					break;
 			}
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
-			Console.WriteLine("commands: frames N | swipe X1 Y1 X2 Y2 | click TYPE METHOD [ARG] | show");
+			Console.WriteLine(Usage);
 		}
 	}
 

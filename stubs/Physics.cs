@@ -59,15 +59,18 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			List<Collider2D> boxes = Engine.Active<Collider2D>().Where(c => c.enabled).ToList();
+			// Each box's body, on its object or a parent, looked up once a frame.
+			Dictionary<Collider2D, Rigidbody2D> bodyOf = boxes.ToDictionary(c => c, c => c.GetComponentInParent<Rigidbody2D>());
+			List<Collider2D> solids = boxes.Where(c => !c.isTrigger).ToList();
 			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>())
 			{
 				if ((body.constraints & RigidbodyConstraints2D.FreezePosition) == RigidbodyConstraints2D.FreezePosition) continue;
 				body.velocity += Physics2D.gravity * (body.gravityScale * dt);
 				if (body.gravityScale > 0)
 				{
-					foreach (Collider2D own in boxes.Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() == body))
+					foreach (Collider2D own in solids.Where(c => bodyOf[c] == body))
 					{
-						foreach (Collider2D solid in boxes.Where(c => !c.isTrigger && c.GetComponentInParent<Rigidbody2D>() != body && Overlap(own, c)))
+						foreach (Collider2D solid in solids.Where(c => bodyOf[c] != body && Overlap(own, c)))
 						{
 							Hold(body, own.transform.position, solid);
 						}
@@ -82,7 +85,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					Collider2D a = boxes[i], b = boxes[j];
-					if (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null) continue;
+					if (bodyOf[a] == null && bodyOf[b] == null) continue;
 					if (Overlap(a, b)) now.Add((a, b));
 				}
 			}

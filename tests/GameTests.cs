@@ -22,6 +22,9 @@ public class GameTests : Play
 	Vector3 Blob => player.transform.position;
 	Vector3 Camera => level.mainCamera.transform.position;
 
+	/// <summary>The README's climbing swipe: up and to the right, the way the blob went to its wall.</summary>
+	const string Climb = "swipe 800 200 1031 817";
+
 	/// <summary>The README's first swipe, from the first wall, where the blob clings, to the next wall.</summary>
 	void SwipeToNextWall()
 	{
@@ -96,16 +99,17 @@ public class GameTests : Play
 	[Fact]
 	public void SwipesAloneClimbEachWallAndCarryTheBlobOverItsTopOntoTheNextWall()
 	{
-		Run("frames 30", "swipe 800 400 1340 780", "frames 45");
+		SwipeToNextWall();
+		Run("frames 45");
 		Assert.Equal(1, level.score);
 		Vector3 before = Blob;
-		Run("swipe 800 200 1031 817");
+		Run(Climb);
 		// A swipe the same way keeps the blob on its wall: it keeps only the part along the wall.
 		Assert.True(player.onWall);
 		Assert.Equal(before.x, Blob.x);
 		Assert.True(player.myRigidbody.velocity.y > 7 && player.myRigidbody.velocity.x == 0);
 
-		for (int swipe = 0; swipe < 15; swipe++) Run("swipe 800 200 1031 817", "frames 17");
+		for (int swipe = 0; swipe < 15; swipe++) Run(Climb, "frames 17");
 		Assert.Contains("  Score: Score : 3", Run("show"));
 		Assert.InRange(level.Wall[2].transform.position.x - Blob.x, 0.4f, 0.5f);
 		Assert.True(player.onWall);
@@ -199,16 +203,17 @@ public class GameTests : Play
 		trap.Reset();
 		trap.wall = wall;
 		trap.transform.position = new Vector3(wall.transform.position.x - 0.7f, 4);
-		Run("frames 30");
+		Run("frames 10");
 		Assert.Equal(4, trap.transform.position.y);
 
-		Run("swipe 800 400 1340 780", "frames 45");
+		SwipeToNextWall();
+		Run("frames 45");
 		Assert.True(wall.GetComponent<WallReset>().falling);
 		Assert.True(trap.transform.position.y < 4);
 		Assert.False(level.dead);
 
 		// The blob climbs the wall into the falling trap.
-		for (int swipe = 0; swipe < 5 && !level.dead; swipe++) Run("swipe 800 200 1031 817", "frames 17");
+		for (int swipe = 0; swipe < 5 && !level.dead; swipe++) Run(Climb, "frames 17");
 		Assert.True(level.dead);
 		Assert.False(player.gameObject.activeSelf);
 		Assert.Contains(trap.deathSound, trap.myAudioSource.played);
