@@ -21,7 +21,7 @@ public static class HighscoreManager
 	{
 		InitializeHighscore();
 		Ranking data = new Ranking();
-		FileStream file = File.Open(Application.persistentDataPath + "/highscore.sav", FileMode.Open);
+		using FileStream file = File.Open(Application.persistentDataPath + "/highscore.sav", FileMode.Open);
 		Debug.Log("Loading Highscores ...");
 		data = ReadRanking(file);
 		Debug.Log("Loaded");

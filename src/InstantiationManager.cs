@@ -76,11 +76,11 @@ public class InstantiationManager : MonoBehaviour
 
             RandomY();
 
-            perk = UnityEngine.Random.value > 0.1;
+            perk = UnityEngine.Random.value > 0.9;
 
              WallType = UnityEngine.Random.value > 0.8;
              collectible = UnityEngine.Random.value > 0.8;
-             perk = UnityEngine.Random.value > 0.1;
+             perk = UnityEngine.Random.value > 0.9;
 
              print("perk");
 

@@ -281,7 +281,7 @@ public class PlayerController : MonoBehaviour
     {
         if (Input.touchCount == 1)
         {
-            if (onWall)
+            if (onWall || Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
 

@@ -38,7 +38,7 @@ static public class PlayerSkinManager
         SkinList sl;
         BinaryFormatter formatter = new BinaryFormatter();
         formatter.Binder = new SkinListBinder();
-        FileStream stream = new FileStream(Application.persistentDataPath + "/skin.dat", FileMode.Open);
+        using FileStream stream = new FileStream(Application.persistentDataPath + "/skin.dat", FileMode.Open);
         sl = formatter.Deserialize(stream) as SkinList;
         Debug.Log("Loaded skins !");
         stream.Close();

@@ -115,7 +115,7 @@ public class TutorialManager : MonoBehaviour
 								hand2.SetActive(false);
 
 								thePlayer.direction = thePlayer.lastDirection = direction = (fourth.transform.position - third.transform.position).normalized;
-								float distance = (second.transform.position - first.transform.position).magnitude;
+								float distance = (fourth.transform.position - third.transform.position).magnitude;
 								thePlayer.GetComponent<Rigidbody2D>().velocity = direction * distance * 1.5f;
 								thePlayer.spriteRenderer.flipX = true;
 								if (countdownSecond > 0 && secondStep)

@@ -8,7 +8,7 @@ public static class Wallet
 {
     InitializeWallet();
     Debug.Log("Loading Wallet ...");
-    FileStream stream = new FileStream(Application.persistentDataPath +
+    using FileStream stream = new FileStream(Application.persistentDataPath +
     "/wallet.sav", FileMode.Open);
     BinaryReader reader = new BinaryReader(stream);
 

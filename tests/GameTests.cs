@@ -97,6 +97,20 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void ATouchBegunInTheAirAndEndedOnTheWallLaunchesTheBlobFromWhereItBegan()
+	{
+		Input.SetTouch(TouchPhase.Began, new Vector2(800, 400));
+		Run("frames 1");
+		Assert.False(player.onWall);
+		for (int frame = 0; frame < 60 && !player.onWall; frame++) Run("frames 1");
+		Input.SetTouch(TouchPhase.Ended, new Vector2(1340, 780));
+		Run("frames 1");
+		// 540 pixels right is 5 units, at 1.4 times the swipe's length a second.
+		Assert.Equal(7, player.myRigidbody.velocity.x, 3);
+		Assert.True(player.myRigidbody.velocity.y > 0);
+	}
+
+	[Fact]
 	public void SwipesAloneClimbEachWallAndCarryTheBlobOverItsTopOntoTheNextWall()
 	{
 		SwipeToNextWall();
