@@ -37,7 +37,7 @@ public class LaunchArcRenderer : MonoBehaviour
     {
 
        
-        angle = gridRD(transform.position, rdpoint.transform.position, mainCamera.ScreenToWorldPoint(mousePosition));
+        angle = VertexAngle(transform.position, rdpoint.transform.position, mainCamera.ScreenToWorldPoint(mousePosition));
 
         RenderArc();
     }
@@ -49,7 +49,7 @@ public class LaunchArcRenderer : MonoBehaviour
 
         for (int i = 0; i < arcArray.Length; i++) {
 
-            float t = (float)i / (float)arcArray.Length;
+            float t = (float)i / arcArray.Length;
             arcArray[i].transform.position = CalculateArcPoint(t, maxDistance);
 
         }
@@ -71,21 +71,21 @@ public class LaunchArcRenderer : MonoBehaviour
         mousePosition = new Vector3(Event.current.mousePosition.x, mainCamera.pixelHeight - Event.current.mousePosition.y, 0);
     }
 
-    private float gridRD(Vector2 a, Vector2 b, Vector2 c){
-        double rslt = 0;
-        float dis1 = Vector2.Distance(a,b);
-        float dis2 = Vector2.Distance(b,c);
-        float dis3 = Vector2.Distance(a,c);
+    private float VertexAngle(Vector2 a, Vector2 b, Vector2 c){
+        double theta = 0;
+        float AB = Vector2.Distance(a,b);
+        float BC = Vector2.Distance(b,c);
+        float AC = Vector2.Distance(a,c);
 
-        float img= Mathf.Pow(dis3,2) - Mathf.Pow(dis1,2) -Mathf.Pow(dis2,2);
-        img = img / (2*dis1*dis2);
-        rslt = Mathf.Acos(img) *180 /3.1415927f;
+        float k= Mathf.Pow(AC,2) - Mathf.Pow(AB,2) -Mathf.Pow(BC,2);
+        k = k / (2*AB*BC);
+        theta = Mathf.Acos(k) *180 /Mathf.PI;
 
 
         if(c.y < b.y){
-            return (float)-rslt;
+            return (float)-theta;
         }
         
-        return (float)rslt;
+        return (float)theta;
     }
 }

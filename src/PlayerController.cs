@@ -328,7 +328,7 @@ public class PlayerController : MonoBehaviour
             }
         }
     }
-    private float gridRD(Vector2 a, Vector2 b, Vector2 c)
+    private float VertexAngle(Vector2 a, Vector2 b, Vector2 c)
     {
         double theta = 0.0;
 

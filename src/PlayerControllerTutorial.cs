@@ -256,7 +256,7 @@ public class PlayerControllerTutorial : MonoBehaviour
             }
         }
     }
-    private float gridRD(Vector2 a, Vector2 b, Vector2 c)
+    private float VertexAngle(Vector2 a, Vector2 b, Vector2 c)
     {
         double theta = 0.0;
 

@@ -57,25 +57,25 @@ public class TrajectoryPrediction : MonoBehaviour
 		mousePosition = new Vector3(Event.current.mousePosition.x, mainCamera.pixelHeight - (Event.current.mousePosition.y), 0);
 	}
 
-	private float gridRD(Vector2 A, Vector2 B, Vector2 C)
+	private float VertexAngle(Vector2 A, Vector2 B, Vector2 C)
 	{
-		double d = 0;
+		double theta = 0;
 
 		float AB = Vector2.Distance(A, B);
 		float BC = Vector2.Distance(B, C);
 		float AC = Vector2.Distance(A, C);
 
-		float a = Mathf.Pow(AC, 2) - Mathf.Pow(AB, 2) - Mathf.Pow(BC, 2);
-		a /= (2 * AB * BC);
+		float k = Mathf.Pow(AC, 2) - Mathf.Pow(AB, 2) - Mathf.Pow(BC, 2);
+		k /= (2 * AB * BC);
 
-		d = Mathf.Acos(a) * 180 / Mathf.PI;
+		theta = Mathf.Acos(k) * 180 / Mathf.PI;
 
 		if(C.y < B.y)
 		{
-			return -(float)d;
+			return -(float)theta;
 		} else
 		{
-			return (float)d;
+			return (float)theta;
 		}
 	}
 
