@@ -382,7 +382,7 @@ public class LevelManagerController : MonoBehaviour
     public void killPlayer(){
 
             HighscoreManager.UpdateHighscore(new ScorePair(score));
-            Wallet.UpdateWallet2(wallet);
+            Wallet.SaveWallet(wallet);
 
             thePlayer.gameObject.SetActive(false);
             canvasInGame.gameObject.SetActive(false); 

@@ -118,9 +118,9 @@ public class MenuManager : MonoBehaviour
     {
         mainMenu.SetActive(false);
         settings.SetActive(true);
-        var init = PlayerData.getSound();
-        Debug.Log("init" + init);
-        if (init == 0)
+        var sound = PlayerData.getSound();
+        Debug.Log("init" + sound);
+        if (sound == 0)
         {
             musicOff.SetActive(true);
             musicOn.SetActive(false);
@@ -130,9 +130,9 @@ public class MenuManager : MonoBehaviour
             musicOff.SetActive(false);
             musicOn.SetActive(true);
         }
-        var init2 = PlayerData.getEffects();
-        Debug.Log("init" + init2);
-        if(init2 == 0)
+        var effects = PlayerData.getEffects();
+        Debug.Log("init" + effects);
+        if(effects == 0)
         {
             soundOff.SetActive(true);
             soundOn.SetActive(false);
@@ -145,8 +145,8 @@ public class MenuManager : MonoBehaviour
     }
     public void Music()
     {
-        var init = PlayerData.getSound();
-        if (init == 1)
+        var music = PlayerData.getSound();
+        if (music == 1)
         {
             musicOff.SetActive(true);
             musicOn.SetActive(false);
@@ -157,12 +157,12 @@ public class MenuManager : MonoBehaviour
             musicOn.SetActive(true);
         }
         PlayerData.changeSound();
-        Debug.Log("" + init);
+        Debug.Log("" + music);
     }
     public void Sound()
     {
-        var init = PlayerData.getEffects();
-        if (init == 1)
+        var sound = PlayerData.getEffects();
+        if (sound == 1)
         {
             soundOff.SetActive(true);
             soundOn.SetActive(false);
@@ -173,7 +173,7 @@ public class MenuManager : MonoBehaviour
             soundOn.SetActive(true);
         }
         PlayerData.changeEffects();
-        Debug.Log("" + init);
+        Debug.Log("" + sound);
     }
 
     public void instagram()

@@ -33,7 +33,7 @@ public static void UpdateWallet(int numberCollected)
     Debug.Log("Wallet Updated");
     stream.Close();
 }
-public static void UpdateWallet2(int totalScore)
+public static void SaveWallet(int nbCoins)
 {
     Debug.Log("Updating Wallet ...");
     FileStream stream = new
@@ -42,7 +42,7 @@ public static void UpdateWallet2(int totalScore)
     FileMode.Create);
     BinaryWriter writer = new BinaryWriter(stream);
 
-    writer.Write(totalScore);
+    writer.Write(nbCoins);
     writer.Flush();
     Debug.Log("Wallet Updated");
     stream.Close();

@@ -39,7 +39,7 @@ public class SaveTests : World
 		Wallet.UpdateWallet(-3);
 		Assert.Equal(7, Wallet.LoadWallet());
 
-		Wallet.UpdateWallet2(42);
+		Wallet.SaveWallet(42);
 		Assert.Equal(42, Wallet.LoadWallet());
 	}
 
