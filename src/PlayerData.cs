@@ -6,8 +6,7 @@ public static class PlayerData
 
     public static int getVersion()
     {
-        int version = 4;
-        return version;
+        return 4;
     }
 
     /*No Ads*/

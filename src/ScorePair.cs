@@ -1,5 +1,3 @@
-using Object = System.Object;
-
 [System.Serializable]
 public class ScorePair
 {
